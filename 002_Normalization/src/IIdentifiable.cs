@@ -1,0 +1,12 @@
+using System;
+
+namespace Normalization
+{
+	public interface IIdentifiable : ICloneable
+	{
+		System.String Key
+		{
+			get;
+		}
+	}
+}
