@@ -102,7 +102,7 @@ namespace GUI {
 		/// </summary>
 		/// <param name="RemovedRelation">The Relation that was removed.</param>
 		public void RelationRemovedHandler(Relation RemovedRelation) {
-			_View.trvRelations.Nodes.Remove((TreeNode) _Relation2Node[RemovedRelation]);
+			((TreeNode) _Relation2Node[RemovedRelation]).Remove();
 			_Relation2Node.Remove(RemovedRelation);
 			if (RemovedRelation.GetType() == typeof(CompositeRelation)) {
 				foreach (Relation i in (CompositeRelation) RemovedRelation) {
