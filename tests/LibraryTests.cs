@@ -111,6 +111,13 @@ namespace Tests
 			Assert.Equal("A -> B ; A -> C ; A -> D ; B -> C", Schema.Sorted(fds.Expand()));
 			Assert.Equal("A -> B,C,D ; B -> C", Schema.Sorted(fds.Compress()));
 			Assert.Equal("A -> B,C ; A -> D ; B -> C", Schema.Sorted(fds));
+
+			// as a collection the set hands on its dependancies, and no set or attribute equals null
+			FunctionalDependancy[] copied = new FunctionalDependancy[fds.Count];
+			fds.CopyTo(copied, 0);
+			Assert.Equal(Schema.Sorted(fds), Schema.Sorted(copied));
+			Assert.False(fds.Equals(null));
+			Assert.False(Normalization.Attribute.Create("A").Equals(null));
 		}
 
 		[Fact]

@@ -87,23 +87,25 @@ namespace GUI
 		/// <returns>The new or the renamed attribute.</returns>
 		public static Normalization.Attribute EditAttribute(Normalization.Attribute Attribute, Form Owner)
 		{
-			AttributeEditorView view = new AttributeEditorView();
-			if (Attribute != null)
+			using (AttributeEditorView view = new AttributeEditorView())
 			{
-				view.txtName.Text = Attribute.Name;
-			}
+				if (Attribute != null)
+				{
+					view.txtName.Text = Attribute.Name;
+				}
 
-			if (view.ShowDialog(Owner) != DialogResult.OK)
-			{
-				throw new Exception("Action canceled");
-			}
+				if (view.ShowDialog(Owner) != DialogResult.OK)
+				{
+					throw new Exception("Action canceled");
+				}
 
-			if (Attribute == null)
-			{
-				return Normalization.Attribute.Create(view.txtName.Text);
+				if (Attribute == null)
+				{
+					return Normalization.Attribute.Create(view.txtName.Text);
+				}
+				Attribute.Name = view.txtName.Text;
+				return Attribute;
 			}
-			Attribute.Name = view.txtName.Text;
-			return Attribute;
 		}
 		#endregion
 	}

@@ -214,6 +214,7 @@ namespace GUI
                 new EditFunctionalDependancyControler(FD, preCurtain, Attributes );
 
             preCurtain.ShowDialog(Owner);
+            preCurtain.Dispose();
 
             if(concreteCurtain.Status == EditFunctionalDependancyControler.EditorStatus.OK) {
                 return concreteCurtain.FD;
@@ -228,6 +229,7 @@ namespace GUI
                 new EditFunctionalDependancyControler(new Tuppel(), new Tuppel(),preCurtain, Attributes );
 
             preCurtain.ShowDialog(Owner);
+            preCurtain.Dispose();
 
             if(concreteCurtain.Status == EditFunctionalDependancyControler.EditorStatus.OK) {
                 return concreteCurtain.FD;

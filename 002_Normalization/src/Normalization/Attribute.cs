@@ -47,6 +47,8 @@ namespace Normalization
 			{
 				return false;
 			}
+			if (comp == null)
+				return false;
 			
 			return Key.ToUpper().Equals(comp.Key.ToUpper());
 		}

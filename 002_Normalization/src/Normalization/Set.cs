@@ -296,6 +296,8 @@ namespace Normalization
 			{
 				return false;
 			}
+			if (checkagainst == null)
+				return false;
 			string checkAgainstKey = checkagainst.Key;
 			return checkagainst.Key.Equals(this.Key);
 		}
@@ -311,13 +313,13 @@ namespace Normalization
 
 		
 		/// <summary>
-		/// Copies the entries of the underlying dictionary to an array
+		/// Copies the elements of the set to an array
 		/// </summary>
 		/// <param name="array">the target array</param>
 		/// <param name="index">the start index in the target array</param>
 		public void CopyTo(Array array, int index)
 		{
-			_Dictionary.CopyTo(array, index);
+			_Dictionary.Values.CopyTo(array, index);
 		}
 		
 		/// <summary>

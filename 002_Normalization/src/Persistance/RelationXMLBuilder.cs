@@ -62,7 +62,7 @@ namespace Normalization.Persistance
 		}
 		protected override void BeginRelationImpl(RelationType TypeOfRelation, string Name, string Description)
 		{
-			string appender = Indent() + "<Relation type=\"" + TypeOfRelation + "\" name=\"" + Name + "\" description=\""+MaskXmlAttributeString(Description)+"\">\n";
+			string appender = Indent() + "<Relation type=\"" + TypeOfRelation + "\" name=\"" + MaskXmlAttributeString(Name) + "\" description=\""+MaskXmlAttributeString(Description)+"\">\n";
 			_Xml.Append(appender);
 			_IndentLevel++;
 		}
@@ -80,7 +80,7 @@ namespace Normalization.Persistance
 		}
 		protected override void AddAttributeImpl(Attribute AttributeToAdd)
 		{
-			string appender = Indent() + "<Attribute name=\"" + AttributeToAdd.Name + "\"/>\n";
+			string appender = Indent() + "<Attribute name=\"" + MaskXmlAttributeString(AttributeToAdd.Name) + "\"/>\n";
 			_Xml.Append(appender);
 		}
 		
