@@ -52,10 +52,10 @@ namespace GUI
 
 			FillList(_View.lstAttributes, Attributes);
 			FillList(_View.lstDeterminant, _Determinant);
-			FillList(_View.lstDeterminanted, _Determinated);
+			FillList(_View.lstDeterminated, _Determinated);
 
 			_View.lstAttributes.MouseDown += new MouseEventHandler(AttributeDragHandler);
-			foreach (ListBox side in new ListBox[] { _View.lstDeterminant, _View.lstDeterminanted })
+			foreach (ListBox side in new ListBox[] { _View.lstDeterminant, _View.lstDeterminated })
 			{
 				side.AllowDrop = true;
 				side.DragEnter += new DragEventHandler(DragEnterHandler);

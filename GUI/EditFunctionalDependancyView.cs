@@ -17,7 +17,7 @@ namespace GUI
         internal System.Windows.Forms.GroupBox grpFD;
         internal System.Windows.Forms.PictureBox pictureBox1;
         internal System.Windows.Forms.Label lblDeterminant;
-        internal System.Windows.Forms.ListBox lstDeterminanted;
+        internal System.Windows.Forms.ListBox lstDeterminated;
         internal System.Windows.Forms.ListBox lstDeterminant;
         internal System.Windows.Forms.GroupBox grpAttributes;
         internal System.Windows.Forms.ListBox lstAttributes;
@@ -66,7 +66,7 @@ namespace GUI
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.lblDeterminated = new System.Windows.Forms.Label();
             this.lblDeterminant = new System.Windows.Forms.Label();
-            this.lstDeterminanted = new System.Windows.Forms.ListBox();
+            this.lstDeterminated = new System.Windows.Forms.ListBox();
             this.lstDeterminant = new System.Windows.Forms.ListBox();
             this.panel1.SuspendLayout();
             this.grpOKCancel.SuspendLayout();
@@ -135,7 +135,7 @@ namespace GUI
             this.grpFD.Controls.Add(this.pictureBox1);
             this.grpFD.Controls.Add(this.lblDeterminated);
             this.grpFD.Controls.Add(this.lblDeterminant);
-            this.grpFD.Controls.Add(this.lstDeterminanted);
+            this.grpFD.Controls.Add(this.lstDeterminated);
             this.grpFD.Controls.Add(this.lstDeterminant);
             this.grpFD.Location = new System.Drawing.Point(11, 12);
             this.grpFD.Name = "grpFD";
@@ -172,13 +172,13 @@ namespace GUI
             this.lblDeterminant.Text = "Determinant";
             this.lblDeterminant.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // lstDeterminanted
+            // lstDeterminated
             // 
-            this.lstDeterminanted.Location = new System.Drawing.Point(293, 55);
-            this.lstDeterminanted.Name = "lstDeterminanted";
-            this.lstDeterminanted.Size = new System.Drawing.Size(149, 147);
-            this.lstDeterminanted.Sorted = true;
-            this.lstDeterminanted.TabIndex = 6;
+            this.lstDeterminated.Location = new System.Drawing.Point(293, 55);
+            this.lstDeterminated.Name = "lstDeterminated";
+            this.lstDeterminated.Size = new System.Drawing.Size(149, 147);
+            this.lstDeterminated.Sorted = true;
+            this.lstDeterminated.TabIndex = 6;
             // 
             // lstDeterminant
             // 
@@ -209,30 +209,30 @@ namespace GUI
         #region Factory Methods
 
         public static FunctionalDependancy EditFunctionalDependancy( FunctionalDependancy FD, Form Owner, Tuppel Attributes) {
-            EditFunctionalDependancyView preCurtain = new EditFunctionalDependancyView();
-            EditFunctionalDependancyControler concreteCurtain =
-                new EditFunctionalDependancyControler(FD, preCurtain, Attributes );
+            EditFunctionalDependancyView view = new EditFunctionalDependancyView();
+            EditFunctionalDependancyControler controler =
+                new EditFunctionalDependancyControler(FD, view, Attributes );
 
-            preCurtain.ShowDialog(Owner);
-            preCurtain.Dispose();
+            view.ShowDialog(Owner);
+            view.Dispose();
 
-            if(concreteCurtain.Status == EditFunctionalDependancyControler.EditorStatus.OK) {
-                return concreteCurtain.FD;
+            if(controler.Status == EditFunctionalDependancyControler.EditorStatus.OK) {
+                return controler.FD;
             } else {
                 throw new Exception("Action canceled");
             }
         }
 
         public static FunctionalDependancy NewFunctionalDependancy( Form Owner, Tuppel Attributes) {
-            EditFunctionalDependancyView preCurtain = new EditFunctionalDependancyView();
-            EditFunctionalDependancyControler concreteCurtain =
-                new EditFunctionalDependancyControler(new Tuppel(), new Tuppel(),preCurtain, Attributes );
+            EditFunctionalDependancyView view = new EditFunctionalDependancyView();
+            EditFunctionalDependancyControler controler =
+                new EditFunctionalDependancyControler(new Tuppel(), new Tuppel(),view, Attributes );
 
-            preCurtain.ShowDialog(Owner);
-            preCurtain.Dispose();
+            view.ShowDialog(Owner);
+            view.Dispose();
 
-            if(concreteCurtain.Status == EditFunctionalDependancyControler.EditorStatus.OK) {
-                return concreteCurtain.FD;
+            if(controler.Status == EditFunctionalDependancyControler.EditorStatus.OK) {
+                return controler.FD;
             } else {
                 throw new Exception("Action canceled");
             }            

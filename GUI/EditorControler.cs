@@ -275,10 +275,9 @@ namespace GUI
 					break;
 				case 1 :
                     Content = new FunctionalDependancies();
-                    foreach (FunctionalDependancy foo in _Model.Selected.Dependancies)
+                    foreach (FunctionalDependancy fd in _Model.Selected.Dependancies)
                     {
-                        FunctionalDependancy fuu = foo.Clone();
-                        Content.Add(fuu);
+                        Content.Add(fd.Clone());
                     }
 
 					Content = ((FunctionalDependancies) Content).Compress();

@@ -119,10 +119,10 @@ namespace GUI {
 			if (SelectedRelation == null) {
 				return;
 			}
-			TreeNode OldSelecteded = _View.trvRelations.SelectedNode;
-			TreeNode Selecteded = (TreeNode) _Relation2Node[SelectedRelation];
-			if (OldSelecteded != Selecteded) {
-				_View.trvRelations.SelectedNode = Selecteded;
+			TreeNode OldSelectedNode = _View.trvRelations.SelectedNode;
+			TreeNode SelectedNode = (TreeNode) _Relation2Node[SelectedRelation];
+			if (OldSelectedNode != SelectedNode) {
+				_View.trvRelations.SelectedNode = SelectedNode;
 			}
 		}
 

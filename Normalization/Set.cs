@@ -223,11 +223,11 @@ namespace Normalization
 		/// <summary>
 		/// Finds all subsets of a set
 		/// </summary>
-		/// <returns>an array containing all subsets</returns>
+		/// <returns>a set containing all subsets</returns>
 		public virtual Set GetSubSets()
 		{
 			// compute available "branches"
-			Set returnArray = new Set();
+			Set allSubSets = new Set();
 			int numBranches = (int)Math.Pow(2, this.Count);
 
 			// prepare an array containinall all identifiables
@@ -250,10 +250,10 @@ namespace Normalization
 						subset.Add(idents[j]);
 					}
 				}
-				returnArray.Add(subset);
+				allSubSets.Add(subset);
 			}
 
-			return returnArray;
+			return allSubSets;
 		}
 
 		#endregion

@@ -104,7 +104,7 @@ namespace Tests
 				WhenOpened(delegate(Form f) {
 					EditFunctionalDependancyView view = (EditFunctionalDependancyView) f;
 					foreach (string attribute in sides[0].Split(',')) Drop(view.lstDeterminant, attribute);
-					foreach (string attribute in sides[1].Split(',')) Drop(view.lstDeterminanted, attribute);
+					foreach (string attribute in sides[1].Split(',')) Drop(view.lstDeterminated, attribute);
 					view.cmdOK.PerformClick();
 				});
 				_Form.cmdAddFD.PerformClick();
@@ -222,9 +222,9 @@ namespace Tests
 				_Form.lstFDs.SelectedIndex = 0;
 				WhenOpened(delegate(Form f) {
 					EditFunctionalDependancyView view = (EditFunctionalDependancyView) f;
-					view.lstDeterminanted.SelectedIndex = 0;
-					Raise(view.lstDeterminanted, "OnDoubleClick", EventArgs.Empty);
-					Drop(view.lstDeterminanted, "Fc");
+					view.lstDeterminated.SelectedIndex = 0;
+					Raise(view.lstDeterminated, "OnDoubleClick", EventArgs.Empty);
+					Drop(view.lstDeterminated, "Fc");
 					(ok ? view.cmdOK : view.cmdCancel).PerformClick();
 				});
 				_Form.cmdEditFD.PerformClick();
