@@ -144,8 +144,7 @@ namespace GUI
 		private void NewFileHandler(object Sender, System.EventArgs e)
 		{
 			//Seek pass previous relations
-			ArrayList A = new ArrayList();
-			_Model.Relations = A;
+			_Model.Relations = new ArrayList();
 		}
 
 		private void EndHandler(object Sender, System.EventArgs e)

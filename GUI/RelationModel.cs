@@ -184,7 +184,7 @@ namespace GUI {
 					_Relations.RemoveAt(0);
 					RemoveRelation(toRemove);
 				}
-				foreach (Relation RelationToAdd in (IEnumerable) value) {
+				foreach (Relation RelationToAdd in value) {
 					RelationAddedEvent(RelationToAdd);
 				}
 				_Relations = new ArrayList(value);

@@ -63,7 +63,7 @@ namespace GUI {
 					RelationAddedHandler(i);
 				}
 			} else {
-				foreach (Normalization.Attribute i in (Set) AddedRelation.Attributes) {
+				foreach (Normalization.Attribute i in AddedRelation.Attributes) {
 					TreeNode Attribute = new AttributeTreeNode(i);
 					AddedNode.Nodes.Add(Attribute);
 				}

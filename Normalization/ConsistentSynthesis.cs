@@ -19,8 +19,7 @@ namespace Normalization
 
 			foreach(FunctionalDependancy fd in relationDependencies)
 			{
-				FunctionalDependancy newFD = fd.Clone();
-				setDependencies.Add(newFD);
+				setDependencies.Add(fd.Clone());
 			}
 
 

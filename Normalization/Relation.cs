@@ -297,12 +297,12 @@ namespace Normalization
 					EquivalenceClass ec = 
 						(EquivalenceClass)equivClasses[keyTuppel];
 
-					ec.Add(fd.Determinant.Clone() as Tuppel);
+					ec.Add(fd.Determinant.Clone());
 				}
 				else
 				{
 					EquivalenceClass ec = new EquivalenceClass();
-					ec.Add(fd.Determinant.Clone() as Tuppel);
+					ec.Add(fd.Determinant.Clone());
 
 					equivClasses.Add(keyTuppel, ec);
 				}
@@ -336,13 +336,13 @@ namespace Normalization
 									if(tupA.IsSuperSetOf(tupB))
 									{
 										int countBefore = equivA.Count;
-										Tuppel complement = tupA.Clone() as Tuppel;
+										Tuppel complement = tupA.Clone();
 										complement.RemoveRange(tupB);
 
 										foreach(Tuppel iterTup in equivB)
 										{
 											Tuppel addTup = 
-												new Tuppel(complement.Clone() as Tuppel);
+												new Tuppel(complement.Clone());
 											
 											addTup.AddRange(iterTup);
 											

@@ -95,9 +95,7 @@ namespace Normalization
 		public void Add(IIdentifiable AddToSet)
 		{
 			if(AddToSet == null) throw new NullReferenceException("AddToSet may not be null");
-			bool updateVersion;
-			updateVersion = PerformAdd(AddToSet);
-			UpdateVersionNumber(updateVersion);
+			UpdateVersionNumber(PerformAdd(AddToSet));
 		}
 
 		/// <summary>
@@ -127,9 +125,7 @@ namespace Normalization
 		public void Remove(IIdentifiable RemoveFromSet)
 		{
 			if(RemoveFromSet == null) throw new NullReferenceException("RemoveFromSet may not be null");
-			bool updateVersion;
-			updateVersion = PerformRemove(RemoveFromSet);
-			UpdateVersionNumber(updateVersion);
+			UpdateVersionNumber(PerformRemove(RemoveFromSet));
 		}
 
 		/// <summary>
@@ -298,7 +294,6 @@ namespace Normalization
 			}
 			if (checkagainst == null)
 				return false;
-			string checkAgainstKey = checkagainst.Key;
 			return checkagainst.Key.Equals(this.Key);
 		}
 
@@ -342,7 +337,7 @@ namespace Normalization
 
 			foreach(IIdentifiable s in this)
 			{
-				al.Add(((object)s).ToString());
+				al.Add(s.ToString());
 			}
 
 			al.Sort();

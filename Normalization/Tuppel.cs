@@ -88,7 +88,7 @@ namespace Normalization
 		/// </summary>
 		public new Tuppel Clone()
 		{
-			return new Tuppel((ICollection)base.Clone());
+			return new Tuppel(base.Clone());
 		}
 
 		public void Add(Tuppel tuppel)
@@ -103,7 +103,7 @@ namespace Normalization
 
 		public Tuppel Create(Set Set)
 		{
-			return new Tuppel((ICollection)Set);
+			return new Tuppel(Set);
 		}
 		
 	}

@@ -50,99 +50,84 @@ namespace Normalization.Persistance
 
 		protected override void BeginRelationsImpl()
 		{
-			string appender = Indent() + "<Relations>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<Relations>\n");
 			_IndentLevel++;
 		}
 		protected override void EndRelationsImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</Relations>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</Relations>\n");
 		}
 		protected override void BeginRelationImpl(RelationType TypeOfRelation, string Name, string Description)
 		{
-			string appender = Indent() + "<Relation type=\"" + TypeOfRelation + "\" name=\"" + MaskXmlAttributeString(Name) + "\" description=\""+MaskXmlAttributeString(Description)+"\">\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<Relation type=\"" + TypeOfRelation + "\" name=\"" + MaskXmlAttributeString(Name) + "\" description=\""+MaskXmlAttributeString(Description)+"\">\n");
 			_IndentLevel++;
 		}
 		protected override void EndRelationImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</Relation>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</Relation>\n");
 		}
 		protected override void BeginAttributesImpl()
 		{
-			string appender = Indent() + "<Attributes>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<Attributes>\n");
 			_IndentLevel++;
 		}
 		protected override void AddAttributeImpl(Attribute AttributeToAdd)
 		{
-			string appender = Indent() + "<Attribute name=\"" + MaskXmlAttributeString(AttributeToAdd.Name) + "\"/>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<Attribute name=\"" + MaskXmlAttributeString(AttributeToAdd.Name) + "\"/>\n");
 		}
 		
 		protected override void EndAttributesImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</Attributes>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</Attributes>\n");
 		}
 		protected override void BeginFunctionalDependanciesImpl()
 		{
-			string appender = Indent() + "<FunctionalDependancies>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<FunctionalDependancies>\n");
 			_IndentLevel++;
 		}
 		protected override void BeginFunctionalDependancyImpl()
 		{
-			string appender = Indent() + "<FunctionalDependancy>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<FunctionalDependancy>\n");
 			_IndentLevel++;
 		}
 
 
 		protected override void BeginDeterminantImpl()
 		{
-			string appender = Indent() + "<Determinant>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<Determinant>\n");
 			_IndentLevel++;
 		}
 		protected override void EndDeterminantImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</Determinant>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</Determinant>\n");
 		}
 
 		protected override void BeginDeterminatedImpl()
 		{
-			string appender = Indent() + "<Determinated>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "<Determinated>\n");
 			_IndentLevel++;
 		}
 
 		protected override void EndDeterminatedImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</Determinated>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</Determinated>\n");
 		}
 
 		protected override void EndFunctionalDependancyImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</FunctionalDependancy>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</FunctionalDependancy>\n");
 		}
 
 		protected override void EndFunctionalDependanciesImpl()
 		{
 			_IndentLevel--;
-			string appender = Indent() + "</FunctionalDependancies>\n";
-			_Xml.Append(appender);
+			_Xml.Append(Indent() + "</FunctionalDependancies>\n");
 		}
 
 		protected override object ProductImpl
