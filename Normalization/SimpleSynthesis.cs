@@ -19,8 +19,7 @@ namespace Normalization
 		private static Relation CreateRelation(FunctionalDependancies dependencies)
 		{
 			Tuppel attributes = new Tuppel(dependencies.Attributes);
-			SimpleRelation rel = new SimpleRelation(attributes, dependencies);
-			return rel;
+			return new SimpleRelation(attributes, dependencies);
 		}
 
 		protected CompositeRelation Synthesize(FunctionalDependancies MinimalCover, Tuppel RelationAttributes, string Name)
